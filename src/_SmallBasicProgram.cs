@@ -67,7 +67,7 @@ internal sealed class _SmallBasicProgram
 
     internal static void findindex()
     {
-        low = (Microsoft.SmallBasic.Library.Primitive)0d;
+        low = (Microsoft.SmallBasic.Library.Primitive)1d;
         high = length;
         found = (Microsoft.SmallBasic.Library.Primitive)"";
         while (true)
@@ -76,8 +76,8 @@ internal sealed class _SmallBasicProgram
             {
                 break;
             }
-            // Rounds the midpoint to a whole position. On the first step, (0 + 42) / 2 = 21, which
-            // compares against Array[21] = 63.
+            // Rounds the midpoint to a whole position. On the first step, (1 + 42) / 2 = 21.5, rounded to
+            // 22, which compares against Array[22] = 66.
             mid = Microsoft.SmallBasic.Library.Math.Round(((low + high) / (Microsoft.SmallBasic.Library.Primitive)2d));
             if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((search < Microsoft.SmallBasic.Library.Primitive.GetArrayValue(array, mid))))
             {

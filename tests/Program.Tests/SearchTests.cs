@@ -36,6 +36,6 @@ public class SearchTests
     [Fact]
     public void ReportsANumberThatIsNotListed()
     {
-        Assert.Contains("50 has not been found\n", Run("50\n\n"));
+        Assert.Contains(": 0 has not been found\n", Run("0\n\n"));
     }
 }
