@@ -15,9 +15,11 @@ namespace Microsoft.SmallBasic.Library
 
         private string Text => text ?? "";
 
-        private bool IsNumber => double.TryParse(Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _);
+        private bool TryNumber(out double number) => double.TryParse(Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number);
 
-        internal double Number => IsNumber ? double.Parse(Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture) : 0;
+        private bool IsNumber => TryNumber(out _);
+
+        internal double Number => TryNumber(out double number) ? number : 0;
 
         public override string ToString() => Text;
 
