@@ -15,7 +15,7 @@ namespace Microsoft.SmallBasic.Library
 
         private string Text => text ?? "";
 
-        private bool TryNumber(out double number) => double.TryParse(Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number);
+        private bool TryNumber(out double number) => double.TryParse(Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number) && !double.IsNaN(number);
 
         private bool IsNumber => TryNumber(out _);
 

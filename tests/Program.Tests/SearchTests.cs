@@ -37,5 +37,6 @@ public class SearchTests
     public void ReportsANumberThatIsNotListed()
     {
         Assert.Contains(": 0 has not been found\n", Run("0\n\n"));
+        Assert.Contains(": NaN has not been found\n", Run("NaN\n\n"));
     }
 }
